@@ -8,7 +8,6 @@ using SyneLin.Connections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.ConnectionCalculator;
-using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes;
 
 namespace PrideZa.ConnectionCheck.Detailing

@@ -1,13 +1,10 @@
 using CI.Connections.Data.Detailing;
 using CI.Connections.Data.InternalForces;
-using ConModeler;
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.MessageBox;
 using SyneLin.Connections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.ConnectionCalculator;
-using SyneLin.OpenModel.Connection;
 using PrideZa.ConnectionBasicTypes;
 using IConnector = SyneLin.Connections.Model.IConnector;
 

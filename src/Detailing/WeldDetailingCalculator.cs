@@ -1,9 +1,6 @@
 using System.Linq;
-using CI.Connections.Data;
 using CI.Connections.Data.Detailing;
 using CI.Connections.Data.InternalForces;
-using CI.Connections.Data.Materials;
-using CI.Extensions;
 using CI.Geometry3D;
 using SyneLin.Connections;
 using SyneLin.Connections.Commands;
@@ -11,14 +8,10 @@ using SyneLin.Connections.Commands.Detailing;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.ConnectionCalculator;
-using SyneLin.OpenModel.Connection;
-using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes;
 using static AnalysisModelCreatorConnection.AnalysisModelCreatorOperations;
 using CI.StructModel.Libraries.Material;
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.MessageBox;
-using ConModeler.ConnectionPlugIn.ResultModel;
 
 namespace PrideZa.ConnectionCheck.Detailing
 {
