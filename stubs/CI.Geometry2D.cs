@@ -3,8 +3,8 @@ namespace CI.Geometry2D
 {
     public class Point2D
     {
-        public double X { get; set; }
-        public double Y { get; set; }
+        public double X { get; }
+        public double Y { get; }
 
         public Point2D(double x, double y)
         {

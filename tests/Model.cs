@@ -31,7 +31,7 @@ namespace PrideZa.ConnectionCheck.Tests
 
         public static Plate Plate(int id, double thickness, params ISegment3D[] outline) => new Plate
         {
-            UniqueId = id, Thickness = thickness, Material = S235, LCS = Lcs(),
+            UniqueId = id, Thickness = thickness, Material = S235,
             Geometry = new Region3D(new PolyLine3D(outline.ToList())),
         };
 
