@@ -53,6 +53,18 @@ namespace PrideZa.ConnectionCheck.Tests
             Assert.Equal((1.0, 2.05, 0.0), Round(BearingCalculationHelper.GetDiscreteEllipsePolyline(turned, 0.05, 0.03).Segments[0].StartPoint));
         }
 
+        [Fact]
+        public void BearingEllipse_DistanceIsMeasuredFromTheFocus()
+        {
+            // a 0.05 and b 0.03 put the focus c = 0.04 from the centre: the far vertex is a + c away,
+            // the near one a - c, and across the focus the semi-latus rectum b²/a.
+            var ellipse = new BearingEllipse { MayorSemiAxisLength = 0.05, MinorSemiAxisLength = 0.03 };
+
+            Assert.Equal(0.09, ellipse.GetDistanceToPointOnEllipse(0), 9);
+            Assert.Equal(0.01, ellipse.GetDistanceToPointOnEllipse(System.Math.PI), 9);
+            Assert.Equal(0.018, ellipse.GetDistanceToPointOnEllipse(System.Math.PI / 2), 9);
+        }
+
         private static (double, double, double) Round(IPoint3D p) => (System.Math.Round(p.X, 9), System.Math.Round(p.Y, 9), System.Math.Round(p.Z, 9));
     }
 }

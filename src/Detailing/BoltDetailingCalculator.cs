@@ -222,15 +222,12 @@ namespace PrideZa.ConnectionCheck.Detailing
                     Y = seg1.StartPoint.Y,
                 }
                  ;
-                var endPoint = new Point3D()
-                {
-                    X = seg1.EndPoint.X,
-                    Y = seg1.EndPoint.Y,
-                };
-                // Circle case: half the first arc's chord, taken as the radius, minus the bolt's
-                // distance from the grid origin. Example: chord 0.2, bolt at (0.03,0.04) gives 0.1
-                // − 0.05 = 0.05.
-                distance2Edge = AnalyticGeometryCalculator.Point2PointDistanceIn2D(startPoint, endPoint) / 2
+                IPoint3D centrePoint = BoltDetailingData.GridsLCS[CurrentConnector.UniqueId].TransformToGCS(new Point3D());
+                // Circle case: the grid origin is taken as the centre, so the radius is its distance
+                // to the first arc's start, whatever part of the circle each arc spans; minus the
+                // bolt's distance from the grid origin. Example: radius 0.1, bolt at (0.03,0.04)
+                // gives 0.1 − 0.05 = 0.05.
+                distance2Edge = AnalyticGeometryCalculator.Point2PointDistanceIn2D(startPoint, centrePoint)
                     - Math.Sqrt(
                         Math.Pow(CurrentConnector.PositionInGrid.X, 2)
                         + Math.Pow(CurrentConnector.PositionInGrid.Y, 2));

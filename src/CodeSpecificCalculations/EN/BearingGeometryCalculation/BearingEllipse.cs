@@ -26,9 +26,10 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 		/// <returns>The radius of petal</returns>
 		public double GetDistanceToPointOnEllipse(double theta)
 		{
-			// This gives the centred ellipse radius a²cos² + b²sin² under a square root, not the
-			// distance from a focus; at theta 0 it equals the major semi-axis.
-			return Math.Sqrt(this.MayorSemiAxisLength.Squared() * Math.Cos(theta).Squared() + this.MinorSemiAxisLength.Squared() * Math.Sin(theta).Squared());
+			// Polar form relative to the focus, r = a(1 - e²) / (1 - e cos theta) with e = sqrt(1 - b²/a²);
+			// theta 0 points from the focus through the centre, to the far vertex at a(1 + e).
+			double eccentricity = Math.Sqrt(1 - (this.MinorSemiAxisLength / this.MayorSemiAxisLength).Squared());
+			return this.MayorSemiAxisLength * (1 - eccentricity.Squared()) / (1 - eccentricity * Math.Cos(theta));
 		}
 	}
 }
