@@ -58,7 +58,7 @@ namespace PrideZa.ConnectionCheck.Tests
         {
             // a 0.05 and b 0.03 put the focus c = 0.04 from the centre: the far vertex is a + c away,
             // the near one a - c, and across the focus the semi-latus rectum b²/a.
-            var ellipse = new BearingEllipse { MayorSemiAxisLength = 0.05, MinorSemiAxisLength = 0.03 };
+            var ellipse = new BearingEllipse { MajorSemiAxisLength = 0.05, MinorSemiAxisLength = 0.03 };
 
             Assert.Equal(0.09, ellipse.GetDistanceToPointOnEllipse(0), 9);
             Assert.Equal(0.01, ellipse.GetDistanceToPointOnEllipse(System.Math.PI), 9);

@@ -178,11 +178,11 @@ namespace PrideZa.ConnectionCheck.Detailing
 
             foreach (var connectorToCompare in BoltDetailingData.ConnectorsToCompare)
             {
-                var compareBold = GetConnectorPoint_LCS(connectorToCompare, CurrentConnector);
+                var compareBoltPoint_LCS = GetConnectorPoint_LCS(connectorToCompare, CurrentConnector);
                 // Distance is measured in 2D in the current bolt's grid plane, ignoring the offset
                 // along the bolt axis.
                 var distanceLCS = Math.Round(
-                    AnalyticGeometryCalculator.Point2PointDistanceIn2D(currentBoltCenterPoint_LCS, compareBold)
+                    AnalyticGeometryCalculator.Point2PointDistanceIn2D(currentBoltCenterPoint_LCS, compareBoltPoint_LCS)
                     , 3);
 
                 //distance == 0 means that I am comparing the same bolt. Sometimes it is 1e-17
@@ -209,11 +209,11 @@ namespace PrideZa.ConnectionCheck.Detailing
             IPoint3D currentBoltCenterPoint_LCS = GetConnectorPoint_LCS(CurrentConnector, CurrentConnector);
 
             double minimumBoltDistance2Edge;
-            // An outline made only of arcs is treated as circular, despite the variable name.
-            bool isPlateRectangular =
+            // An outline made only of arcs is treated as circular.
+            bool isPlateCircular =
                 plate.Geometry.Outline.Segments.All((ISegment3D s) => s.SegmentType == SegmentType.Arc);
 
-            if (isPlateRectangular)
+            if (isPlateCircular)
             {
                 ISegment3D seg1 = plate.Geometry.Outline.Segments.FirstOrDefault();
                 Point3D startPoint = new Point3D()

@@ -9,14 +9,14 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 	internal class BearingEllipse
 	{
 		/// <summary>
-		/// Gets or sets modules semi-axis length.
+		/// Gets or sets minor semi-axis length.
 		/// </summary>
 		public double MinorSemiAxisLength { get; set; }
 
 		/// <summary>
 		/// Gets or sets main semi-axis length.
 		/// </summary>
-		public double MayorSemiAxisLength { get; set; }
+		public double MajorSemiAxisLength { get; set; }
 
 		/// <summary>
 		/// Gets a length of line from focus to point on
@@ -28,8 +28,8 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 		{
 			// Polar form relative to the focus, r = a(1 - e²) / (1 - e cos theta) with e = sqrt(1 - b²/a²);
 			// theta 0 points from the focus through the centre, to the far vertex at a(1 + e).
-			double eccentricity = Math.Sqrt(1 - (this.MinorSemiAxisLength / this.MayorSemiAxisLength).Squared());
-			return this.MayorSemiAxisLength * (1 - eccentricity.Squared()) / (1 - eccentricity * Math.Cos(theta));
+			double eccentricity = Math.Sqrt(1 - (this.MinorSemiAxisLength / this.MajorSemiAxisLength).Squared());
+			return this.MajorSemiAxisLength * (1 - eccentricity.Squared()) / (1 - eccentricity * Math.Cos(theta));
 		}
 	}
 }
