@@ -103,8 +103,7 @@ namespace PrideZa.ConnectionCheck.Detailing
             // material.
             var fus = Weld.ConnectedParts.Select(x => (x.Material as IMatSteel)?.GetFu(x.Thickness) ?? 0);
             double minFu = fus.Min();
-            bool compare = CI.Extension.IsGreater(GetWeldMaterialFu(Weld), minFu, 1e-10);
-            if (compare)
+            if (CI.Extension.IsGreater(GetWeldMaterialFu(Weld), minFu, 1e-10))
             {
                 WeldDetailingChecks.AppendDetailingCheck(DetailingCheckHelper.CreateCheckWeldMaximumUltimateStrength(minFu));
             }

@@ -77,7 +77,7 @@ namespace PrideZa.ConnectionCheck.Detailing
 
         private bool GetInformationIfWeldIsCircular()
         {
-            return Weld.ConnectedParts.Any(p => p is IPlate && (p as IPlate).PartType == PartType.PT_CIRCLE);
+            return Weld.ConnectedParts.Any(p => p is IPlate plate && plate.PartType == PartType.PT_CIRCLE);
         }
     }
 }

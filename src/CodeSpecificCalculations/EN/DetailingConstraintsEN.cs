@@ -41,8 +41,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN
 			double fy = (((IWeldable)plate.Plate).Material as IMatSteel)?.GetFy(((IWeldable)plate.Plate).Thickness) ?? 0;
 			// Grows with the bolt diameter and with the square root of fu/fy; for fu = 4 fy the
 			// limit is 0.72 times the diameter.
-			double result = 0.36 * connector.Properties.Diameter * Math.Sqrt(connector.Properties.fu / fy);
-			return result;
+			return 0.36 * connector.Properties.Diameter * Math.Sqrt(connector.Properties.fu / fy);
 		}
 
 		/// <summary>
@@ -89,8 +88,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN
 			// Thickness is converted to millimetres because the formula works in mm; for 16 mm,
 			// Sqrt(16) - 0.5 = 3.5 mm, returned as 0.0035 m.
 			double t = weldDetailingData.ConnPartsMaxThickness * 1000;
-			double throat_recommended = (Math.Sqrt(t) - 0.5) / 1000;
-			return throat_recommended;
+			return (Math.Sqrt(t) - 0.5) / 1000;
 		}
 
 		/// <summary>

@@ -56,7 +56,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN
 			// factors.
 			if (BaseCheckResData is IWeldFormulasContext weldFormulasContext)
 			{
-				IReadOnlyList<double> sizes = new List<double>();
+				List<double> sizes = new List<double>();
 				int multiple = 1;
 				if (Weld.WeldType.IsOneSideFillet())
 				{
@@ -68,13 +68,13 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN
 				// otherwise the governing part is the one that needs the largest throat.
 				if (Weld.Placement == WeldLinePlacemet.SecondPartEnd)
 				{
-					((List<double>)sizes).Add(WeldDetailingConstraints.GetFilletWeldMinThroatSizeConsideringDuctility(Weld.ConnectedParts[1], weldFormulasContext) * multiple);
+					sizes.Add(WeldDetailingConstraints.GetFilletWeldMinThroatSizeConsideringDuctility(Weld.ConnectedParts[1], weldFormulasContext) * multiple);
 				}
 				else
 				{
 					foreach (IWeldable part in Weld.ConnectedParts)
 					{
-						((List<double>)sizes).Add(WeldDetailingConstraints.GetFilletWeldMinThroatSizeConsideringDuctility(part, weldFormulasContext) * multiple);
+						sizes.Add(WeldDetailingConstraints.GetFilletWeldMinThroatSizeConsideringDuctility(part, weldFormulasContext) * multiple);
 					}
 				}
 
